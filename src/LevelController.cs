@@ -191,8 +191,8 @@ public class LevelController : MonoBehaviour {
         // Shrinks by 5 per step until the size is 50 or less.
         while (TextResult.fontSize > 50) {
             TextResult.fontSize -= 5;
-            if (TextResult.color.a < 255) {
-                TextResult.color = new Color(TextResult.color.r, TextResult.color.g, TextResult.color.b, TextResult.color.a + 1);
+            if (TextResult.color.a < 1) {
+                TextResult.color = new Color(TextResult.color.r, TextResult.color.g, TextResult.color.b, TextResult.color.a + 1f / 255);
             }
             yield return new WaitForSeconds(0.01f);
         }
