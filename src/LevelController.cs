@@ -82,7 +82,7 @@ public class LevelController : MonoBehaviour {
         }
         // Clones the hero's object, so the enemy starts with the hero's components, then gets 20
         // health, no health bar and a red tint.
-        Transform t = (Transform)Instantiate(heroTrans, v, heroTrans.rotation);
+        Transform t = Instantiate(heroTrans, v, heroTrans.rotation);
         Hero h = t.GetComponent<Hero>();
         h.IsHero = false;
         h.character = hero.character;
