@@ -139,9 +139,8 @@ public class LevelController : MonoBehaviour {
             // On a miss TryGetValue leaves kick at its default, which is still passed to
             // hero.Kick.
             hero.KicksByCode.TryGetValue(code, out kick);
-            bool result = hero.Kick(kick);
-            if (result) {
-                return result;
+            if (hero.Kick(kick)) {
+                return true;
             }
         }
         return false;

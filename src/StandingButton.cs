@@ -29,8 +29,7 @@ public class StandingButton : MonoBehaviour {
 	}
 
 	Color NewColor(Color c, float a) {
-		Color tmp = c;
-		tmp.a = a;
-		return tmp;
+		c.a = a;
+		return c;
 	}
 }
