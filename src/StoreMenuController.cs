@@ -14,10 +14,10 @@ public class StoreMenuController : MonoBehaviour {
         // Counting starts at the current balance, so the first visit shows no animation.
         StartCoroutine(UpdateMoneyState());
         GameController.LoadEnabledKicks();
-        UpdateButtonStats();
+        UpdateButtonStates();
     }
 
-    void UpdateButtonStats()
+    void UpdateButtonStates()
     {
         for(int i = 0; i < ButtonContent.childCount; i++)
         {
@@ -30,7 +30,7 @@ public class StoreMenuController : MonoBehaviour {
         // Price is subtracted without a balance check, so money can go negative.
         GameController.money -= kick.price;
         GameController.KickEnable(kick.name);
-        UpdateButtonStats();
+        UpdateButtonStates();
         // Each purchase starts another counter; overlapping ones step the same display value
         // toward the same target.
         StartCoroutine(UpdateMoneyState());
