@@ -9,7 +9,7 @@ public class StandingsMenuController : MonoBehaviour {
             StandingButton button = ButtonContent.GetChild(i).GetComponent<StandingButton>();
             button.character = GameController.characters[i];
             button.CharacterName.text = button.character.Name;
-            button.Enabled = i + 1 <= GameController.heroIndex + 1;
+            button.Enabled = i <= GameController.heroIndex;
         }
     }
 
